@@ -1,0 +1,1 @@
+create table SysCompany (sCompany nvarchar(100), sLience ntext);
