@@ -25,20 +25,17 @@ public partial class SysRegister : System.Web.UI.Page
                 DataTable dataTable = sqlHelper.getTableData("select top 1 * from SysCompany");
                 if (dataTable.Rows.Count > 0)
                 {
-                    string SCompany = dataTable.Rows[0]["sCompany"].ToString();
-                    txbCompany.Text = SCompany;
+                    txbCompany.Text = dataTable.Rows[0]["sCompany"].ToString();
                     string sz = dataTable.Rows[0]["sLience"].ToString();
 
                     if (sz != "")
                     {
-                        string xml = DEncrypt.Decrypt(dataTable.Rows[0]["sLience"].ToString(), "LICENCE_KEY_PLACEHOLDER");
+                        string xml = DEncrypt.Decrypt(sz, "LICENCE_KEY_PLACEHOLDER");
 
                         XmlDocument xmlDoc = new XmlDocument();
                         xmlDoc.LoadXml(xml);
                         XmlNode lience = xmlDoc.SelectSingleNode("lience");
-                        XmlNode ce = lience.ChildNodes[1];
-                        string sc = ce.InnerText;
-                        txbExDate.Text = sc;
+                        txbExDate.Text = lience.ChildNodes[1].InnerText;
 
                     }
                 }
