@@ -26,11 +26,11 @@ public partial class SysRegister : System.Web.UI.Page
                 if (dataTable.Rows.Count > 0)
                 {
                     txbCompany.Text = dataTable.Rows[0]["sCompany"].ToString();
-                    string sz = dataTable.Rows[0]["sLience"].ToString();
+                    string licence = dataTable.Rows[0]["sLience"].ToString();
 
-                    if (sz != "")
+                    if (licence != "")
                     {
-                        string xml = DEncrypt.Decrypt(sz, "LICENCE_KEY_PLACEHOLDER");
+                        string xml = DEncrypt.Decrypt(licence, "LICENCE_KEY_PLACEHOLDER");
 
                         XmlDocument xmlDoc = new XmlDocument();
                         xmlDoc.LoadXml(xml);
@@ -43,10 +43,10 @@ public partial class SysRegister : System.Web.UI.Page
             }
             catch (Exception ee)
             {
-                string sa = ee.Message;
-                sa = sa.Replace("\r\n", "").Replace("\r", "").Replace("\n", "");
-                sa = HttpUtility.JavaScriptStringEncode(sa);
-                ClientScript.RegisterStartupScript(GetType(), "", "<script>alert(\"" + sa + "\");</script>");
+                string message = ee.Message;
+                message = message.Replace("\r\n", "").Replace("\r", "").Replace("\n", "");
+                message = HttpUtility.JavaScriptStringEncode(message);
+                ClientScript.RegisterStartupScript(GetType(), "", "<script>alert(\"" + message + "\");</script>");
             }
 
         }
